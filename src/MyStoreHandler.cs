@@ -1,0 +1,157 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Persistent coin store. The first instance survives scene loads and later copies destroy their
+/// own GameObject. Coins live in "totalCoins_Earned".
+/// </summary>
+public class MyStoreHandler : MonoBehaviour
+{
+
+    int totalCoins;
+
+    [Header("######### Rewards per Level #########")]
+    public int[] totalRewardsPerLevel;
+    [Header("######### Cost of Product #########")]
+    public int[] costOfProduct;
+    [Header("######### Video Ads Rewards and Coins Packs #########")]
+    [SerializeField] private bool inMyStoreRewardedAds;
+    public int videoReward;
+    public int firstPack;
+    public int secondPack;
+    public int thirdPack;
+
+    [Header("######### Store Related Buttons #########")]
+    public GameObject RemoveAdsButton;
+    public GameObject unlockAllButton;
+
+    public GameObject inAppSheet;
+
+    [Header("######### GSS-INAPPS Script Reference #########")]
+    public static MyStoreHandler myStoreInstance;
+
+    void Awake()
+    {
+        if (myStoreInstance == null)
+        {
+            myStoreInstance = this;
+        }
+        else if (myStoreInstance != this)
+        {
+            Destroy(gameObject);
+        }
+        // Also runs on a duplicate that has just been queued for destruction. Destroy takes effect
+        // at the end of the frame, so the duplicate still goes away.
+        DontDestroyOnLoad(gameObject);
+    }
+
+    void OnEnable()
+    {
+    }
+
+
+    void OnDisable()
+    {
+    }
+
+    void Start()
+    {
+        if (PlayerPrefs.GetInt("RemoveAds") == 1)
+        {
+            RemoveAdsButton.SetActive(false);
+        }
+        else
+        {
+            RemoveAdsButton.SetActive(true);
+        }
+
+    }
+
+    public void initStore()
+    {
+        inMyStoreRewardedAds = true;
+    }
+
+    public int getTotalCoins()
+    {
+        int x = PlayerPrefs.GetInt("totalCoins_Earned");
+		return x;
+    }
+
+    public void disableStore()
+    {
+        inMyStoreRewardedAds = false;
+    }
+
+    public void setTotalCoins(int temp)
+    {
+        totalCoins = temp;
+        PlayerPrefs.SetInt("totalCoins_Earned", totalCoins);
+    }
+
+    /// <summary>
+    /// levelNumber indexes totalRewardsPerLevel directly, so whether it is 0- or 1-based has to
+    /// match the way the array is filled.
+    /// </summary>
+    public int assignCoinsPerLevel(int levelNumber)
+    {
+        return totalRewardsPerLevel[levelNumber];
+    }
+
+    bool returnCheckTotalCoinsForProduct(int productNumber)
+    {
+        if (getTotalCoins() >= costOfProduct[productNumber])
+        {
+            return true;
+        }
+        return false;
+    }
+    /// <summary>
+    /// Only checks affordability; no coins are deducted here.
+    /// </summary>
+    public bool buyProduct(int productNumber)
+    {
+        if (returnCheckTotalCoinsForProduct(productNumber))
+        {
+            return true;
+        }
+        return false;
+    }
+
+    public int returnCostOfProduct(int productNumber)
+    {
+        return costOfProduct[productNumber];
+
+    }
+
+    public void showRewardedAd()
+    {
+    }
+
+    void rewardedAdCompleted2()
+    {
+    }
+
+
+    public void buyInApp(int temp)
+    {
+    }
+
+
+    public void handlerIAPItem(string id)
+    {
+    }
+
+    public void PurchaseSuccessful(string Id)
+    {
+    }
+
+    public void RestoreButtonClick()
+    {
+    }
+
+    public void PurchaseFailed(string Id)
+    {
+        inAppSheet.SetActive(false);
+    }
+}
