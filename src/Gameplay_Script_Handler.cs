@@ -75,6 +75,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
 	{
         
 		gsh = this;
+		treeTask = 0;
 		// Flag read by other scenes to know the player came from gameplay.
 		PlayerPrefs.SetInt("Coming_From_OtherScene", 1);
         environment.SetActive(true);

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Records the number of child props as the total shown after " / ". counter is static, so it keeps
-/// its value across scene loads unless reset elsewhere.
+/// Records the number of child props as the total shown after " / ". counter is static, so it is
+/// reset each time the level starts.
 /// </summary>
 public class GarbageCollecterCounter : MonoBehaviour
 {
@@ -12,6 +12,7 @@ public class GarbageCollecterCounter : MonoBehaviour
 	public Text totalObj;
     void Start()
     {
+		counter = 0;
 		totalObj.text = " / "+gameObject.transform.childCount.ToString();
         props = new GameObject[gameObject.transform.childCount];
 		for (int i = 0; i < gameObject.transform.childCount; i++)

@@ -76,6 +76,7 @@ public class Menus_Script_Handler : MonoBehaviour
 
     void Awake()
     {
+        msh = this;
         // Reset here because a gameplay scene may have left the time scale paused on the way back
         // to the menu.
         Time.timeScale = 1;
@@ -419,13 +420,12 @@ public class Menus_Script_Handler : MonoBehaviour
 
 
     /// <summary>
-    /// Unlocks buttons 0 to unlockLevel-1 by hiding each lock child. A stored value above
-    /// level.Length would index past the array.
+    /// Unlocks buttons 0 to unlockLevel-1 by hiding each lock child, at most every button.
     /// </summary>
     public void levelCheck()
     {
         playerPrefUnlockValue = PlayerPrefs.GetInt("unlockLevel", 1);
-        for (int i = 0; i < playerPrefUnlockValue; i++)
+        for (int i = 0; i < playerPrefUnlockValue && i < level.Length; i++)
         {
             level[i].transform.GetChild(0).gameObject.SetActive(false);
             level[i].GetComponent<Button>().interactable = true;

@@ -47,11 +47,13 @@ public class MyStoreHandler : MonoBehaviour
 
     void OnEnable()
     {
+        ConsoliAds.onRewardedVideoAdShownEvent += rewardedAdCompleted2;
     }
 
 
     void OnDisable()
     {
+        ConsoliAds.onRewardedVideoAdShownEvent -= rewardedAdCompleted2;
     }
 
     void Start()
@@ -126,28 +128,59 @@ public class MyStoreHandler : MonoBehaviour
 
     public void showRewardedAd()
     {
+        ConsoliGSSUtills.showRewardedVideo();
     }
 
+    /// <summary>
+    /// A rewarded video watched from the store pays videoReward coins.
+    /// </summary>
     void rewardedAdCompleted2()
     {
+        if (inMyStoreRewardedAds)
+        {
+            setTotalCoins(getTotalCoins() + videoReward);
+        }
     }
 
 
     public void buyInApp(int temp)
     {
+        handlerIAPItem(GSSInAppPurchases.instance.SKUS[temp].ID);
     }
 
 
     public void handlerIAPItem(string id)
     {
+        GSSInAppPurchases.PurchaseItem(id, this);
     }
 
+    /// <summary>
+    /// SKUS[2], SKUS[3] and SKUS[4] are the coin packs, after the menu's remove ads and unlock all.
+    /// </summary>
     public void PurchaseSuccessful(string Id)
     {
+        if (Id.Equals(GSSInAppPurchases.instance.SKUS[2].ID))
+        {
+            setTotalCoins(getTotalCoins() + firstPack);
+        }
+        if (Id.Equals(GSSInAppPurchases.instance.SKUS[3].ID))
+        {
+            setTotalCoins(getTotalCoins() + secondPack);
+        }
+        if (Id.Equals(GSSInAppPurchases.instance.SKUS[4].ID))
+        {
+            setTotalCoins(getTotalCoins() + thirdPack);
+        }
+        inAppSheet.SetActive(false);
     }
 
     public void RestoreButtonClick()
     {
+        if (SoundManager_Script._instance != null)
+        {
+            SoundManager_Script._instance.buttonClickSound();
+        }
+        GSSInAppPurchases.restorePurchases(this);
     }
 
     public void PurchaseFailed(string Id)
