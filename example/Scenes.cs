@@ -161,7 +161,9 @@ public static class Scenes
         gsh.level_fail = Obj("LevelFailed", ui, false);
         gsh.level_complete = Obj("LevelComplete", ui, false);
         gsh.rate_us_dialoug = Obj("RateUsDialog", ui, false);
-        gsh.parkingFiller = Add<Image>("ParkingFiller", ui, false).gameObject;
+        Image parking = Add<Image>("ParkingFiller", ui, false);
+        parking.fillAmount = 0;
+        gsh.parkingFiller = parking.gameObject;
         GameObject bar = Obj("TaskBar", ui);
         Image task = Add<Image>("TaskFiller", bar);
         task.fillAmount = 0;

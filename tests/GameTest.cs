@@ -34,6 +34,7 @@ public abstract class GameTest : IDisposable
 
     protected static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
     protected static bool Active(string name) { return Find(name).activeInHierarchy; }
+    protected static bool Shown(string name) { return Find(name).activeSelf; }
     protected static float Fill(string name) { return Get<Image>(name).fillAmount; }
 
     protected static void Load(int scene)
