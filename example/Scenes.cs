@@ -233,7 +233,7 @@ public static class Scenes
         uih.animatedArrow = new GameObject[0];
 
         GameObject levels = gsh.totalLevels_Parent = Obj("Levels");
-        Obj("Level0", levels, false);
+        Obj("Level0", levels, false).AddComponent<LevelViewModel_Handler>();
         for (int n = 1; n <= 8; n++)
         {
             GameObject level = Obj("Level" + n, levels, false);
