@@ -63,7 +63,7 @@ public static class Program
     }
 
     /// <summary>The active object of that name, else an inactive one.</summary>
-    static GameObject Find(string name)
+    public static GameObject Find(string name)
     {
         GameObject[] all = Resources.FindObjectsOfTypeAll<Transform>().Select(t => t.gameObject).Where(o => o.name == name).ToArray();
         return all.FirstOrDefault(o => o.activeInHierarchy) ?? all.FirstOrDefault() ?? throw new ArgumentException("no object " + name);

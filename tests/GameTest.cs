@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -26,11 +25,7 @@ public abstract class GameTest : IDisposable
     protected string Printed => printed.ToString();
 
     /// <summary>The active object of that name, else an inactive one.</summary>
-    protected static GameObject Find(string name)
-    {
-        GameObject[] all = Resources.FindObjectsOfTypeAll<Transform>().Select(t => t.gameObject).Where(o => o.name == name).ToArray();
-        return all.FirstOrDefault(o => o.activeInHierarchy) ?? all.First();
-    }
+    protected static GameObject Find(string name) { return Program.Find(name); }
 
     protected static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
     protected static bool Active(string name) { return Find(name).activeInHierarchy; }

@@ -135,7 +135,7 @@ namespace UnityEngine
             go.active = value;
             for (int i = 0; i < tree.Count; i++)
             {
-                if (was[i] && !tree[i].activeInHierarchy) { routines.Where(r => r.owner.gameObject == tree[i]).ToList().ForEach(r => r.Stop()); Sleep(tree[i]); }
+                if (was[i] && !tree[i].activeInHierarchy) { StopRoutines(tree[i]); Sleep(tree[i]); }
                 else if (!was[i]) Wake(tree[i]);
             }
         }
@@ -177,11 +177,16 @@ namespace UnityEngine
             foreach (GameObject o in Tree(go))
             {
                 o.destroyed = true;
-                routines.Where(r => r.owner.gameObject == o).ToList().ForEach(r => r.Stop());
+                StopRoutines(o);
                 Sleep(o);
                 objects.Remove(o);
             }
             go.transform.SetParent(null);
+        }
+
+        static void StopRoutines(GameObject go)
+        {
+            routines.Where(r => r.owner.gameObject == go).ToList().ForEach(r => r.Stop());
         }
 
         internal static void KeepOnLoad(Object target)
