@@ -84,24 +84,19 @@ namespace UnityEngine
             pressed = KeyCode.None;
             Time.deltaTime = 0.02f * Time.timeScale;
             time += Time.deltaTime;
-            foreach (MonoBehaviour b in Behaviours())
+            foreach (MonoBehaviour b in Resources.FindObjectsOfTypeAll<MonoBehaviour>())
                 if (Running(b) && !b.started) { b.started = true; Call(b, "Start", null); }
-            foreach (MonoBehaviour b in Behaviours())
+            foreach (MonoBehaviour b in Resources.FindObjectsOfTypeAll<MonoBehaviour>())
                 if (Running(b)) Call(b, "Update", null);
             foreach (Routine r in routines.ToArray())
                 if (!r.stopped && r.afterFrame < frame && time + 1e-6 >= r.until) r.Step();
-            foreach (MonoBehaviour b in Behaviours())
+            foreach (MonoBehaviour b in Resources.FindObjectsOfTypeAll<MonoBehaviour>())
                 if (Running(b)) Call(b, "LateUpdate", null);
             down = KeyCode.None;
             inFrame = false;
             foreach (GameObject o in doomed.ToArray()) Kill(o);
             doomed.Clear();
             if (pendingScene >= 0) Load(pendingScene);
-        }
-
-        static List<MonoBehaviour> Behaviours()
-        {
-            return objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
         }
 
         static bool Running(MonoBehaviour b)
