@@ -361,19 +361,19 @@ public static class Scenes
                 GameObject road = Trigger<RoadDestroyed>("L5Road", task).gameObject;
                 Breakable(road, "L5RoadPiece", 13);
                 Trigger<StoneExitScript>("L5StoneArea", task);
-                Objs("L5Stone", 3, task, true, "Cube");
-                for (int i = 0; i < 2; i++)
+                Objs("L5Stone", 14, task, true, "Cube");
+                for (int i = 0; i < 11; i++)
                 {
                     houseDestroyed wall = Trigger<houseDestroyed>("L5Wall" + i, task);
                     Breakable(wall.gameObject, "L5Wall" + i + "Brick", 3);
                     wall.cutScenecamear = Obj("L5WallCamera" + i, task, false);
                     wall.destructionSound = Sound("L5WallSound" + i, task);
                 }
-                DestroyBuliding building = Add<DestroyBuliding>("L5Building", next);
+                DestroyBuliding building = Add<DestroyBuliding>("L5Building", task);
                 Breakable(building.gameObject, "L5Floor", 4);
-                building.cutScenecamear = Obj("L5BuildingCamera", next, false);
-                building.destructionSound = Sound("L5BuildingSound", next);
-                building.dustParticles = Obj("L5Dust", next, false);
+                building.cutScenecamear = Obj("L5BuildingCamera", task, false);
+                building.destructionSound = Sound("L5BuildingSound", task);
+                building.dustParticles = Obj("L5Dust", task, false);
                 break;
             case 6:
                 view.objectiveText = "Collect the waste on the beach with the tractor.";

@@ -109,13 +109,26 @@ public class ObjectiveTests : GameTest
     }
 
     [Fact]
+    public void ASecondHammerHitEndsTheFirstBreakingButNotTheGame()
+    {
+        Play(5);
+        GameManager.gm.Buffle();
+        Trigger("Enter", "L5Road", "Hammer");
+        Engine.Run(2.5f);
+        Trigger("Exit", "L5Road", "Hammer");
+        Trigger("Enter", "L5Road", "Hammer");
+        Engine.Run(40);
+        Assert.True(Active("LevelComplete"));
+    }
+
+    [Fact]
     public void StonesCompleteTheLevelOnlyOnceTheBarIsFull()
     {
         Play(5);
-        for (int i = 0; i < 13; i++) Trigger("Exit", "L5StoneArea", "L5Stone" + i % 3);
+        for (int i = 0; i < 13; i++) Trigger("Exit", "L5StoneArea", "L5Stone" + i);
         Engine.Run(2.1f);
         Assert.False(Active("LevelComplete"));
-        Trigger("Exit", "L5StoneArea", "L5Stone0");
+        Trigger("Exit", "L5StoneArea", "L5Stone13");
         Engine.Run(2.1f);
         Assert.True(Active("LevelComplete"));
     }
@@ -124,17 +137,14 @@ public class ObjectiveTests : GameTest
     public void TheBuildingCollapsesAndHouseWallsFallUntilAFullBarCompletes()
     {
         Play(5);
-        Find("L5Task1").SetActive(true);
-        Engine.Run(0.02f);
         Assert.False(Get<Rigidbody>("L5Floor0").isKinematic || Get<Rigidbody>("L5Building").isKinematic);
         Assert.True(Active("L5Dust") && Get<AudioSource>("L5BuildingSound").isPlaying);
-        Get<Image>("TaskFiller").fillAmount = 0.9f;
-        Trigger("Enter", "L5Wall0", "GreyExcavator");
+        for (int i = 0; i < 10; i++) Trigger("Enter", "L5Wall" + i, "GreyExcavator");
         Assert.False(Get<Rigidbody>("L5Wall0Brick0").isKinematic);
         Assert.True(Get<AudioSource>("L5WallSound0").isPlaying && Active("L5WallCamera0"));
         Engine.Run(4.1f);
         Assert.False(Active("L5WallCamera0") || Active("LevelComplete"));
-        Trigger("Enter", "L5Wall1", "GreyExcavator");
+        Trigger("Enter", "L5Wall10", "GreyExcavator");
         Engine.Run(4.1f);
         Assert.True(Active("LevelComplete"));
     }

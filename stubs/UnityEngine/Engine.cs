@@ -31,7 +31,10 @@ namespace UnityEngine
 
             public void Step()
             {
-                if (!body.MoveNext()) { Stop(); return; }
+                bool more;
+                try { more = body.MoveNext(); }
+                catch (Exception e) { Log(e); more = false; }
+                if (!more) { Stop(); return; }
                 until = body.Current is WaitForSeconds wait ? time + wait.seconds : 0;
                 afterFrame = frame;
             }
@@ -198,13 +201,17 @@ namespace UnityEngine
             r.Step();
         }
 
-        /// <summary>Calls a script's method by name, public or not, as Unity's messages do.</summary>
+        /// <summary>Calls a script's method by name, public or not, as Unity's messages do. An exception
+        /// ends only this call: it is printed, and the frame goes on.</summary>
         internal static object Call(Component c, string name, object arg)
         {
             MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == (arg is null ? 0 : 1));
-            return m?.Invoke(c, BindingFlags.DoNotWrapExceptions, null, arg is null ? null : new[] { arg }, null);
+            try { return m?.Invoke(c, BindingFlags.DoNotWrapExceptions, null, arg is null ? null : new[] { arg }, null); }
+            catch (Exception e) { Log(e); return null; }
         }
+
+        static void Log(Exception e) { Console.WriteLine("error: " + e.Message); }
 
         internal static bool KeyDown(KeyCode key) { return key != KeyCode.None && down == key; }
     }
