@@ -65,6 +65,7 @@ public class GameManager : MonoBehaviour
     {
         if (vehicleCount == 0)
         {
+            vehicles[GameConstant.vehicleNo].SetActive(false);
             GameConstant.vehicleNo = vehicleCount;
             vehicles[GameConstant.vehicleNo].SetActive(true);
             // FindObjectOfType skips inactive objects, so this lookup has to come after

@@ -114,7 +114,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
         PlayerPrefs.SetInt("ChartBoastPart", 1);
         
         // Check To Load Next Level
-        if ( selectedLevel_Prefs <= totalLevels.Length)
+        if ( selectedLevel_Prefs < totalLevels.Length)
 		{
 			// Load Next Level
             loadNextLevel(selectedLevel_Prefs);
@@ -194,8 +194,8 @@ public class Gameplay_Script_Handler : MonoBehaviour
 	//Function to Do Stuff Before Level Acutally Starts
 	private void LateUpdate()
 	{
-		// Android back button maps to Escape, so it pauses the game.
-		if (Input.GetKeyDown(KeyCode.Escape))
+		// Android back button maps to Escape, so it pauses the game while no result screen is shown.
+		if (Input.GetKeyDown(KeyCode.Escape) && !level_complete_or_fail_event)
 		{
 			pause_game_play();
 		}
@@ -312,7 +312,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
 		hide_all_game_play_buttons();
 		// Dialog appears at once, but time slows only after 0.5 s, so the delay runs in normal
 		// time.
-		StartCoroutine(delayedTimeScaler_Pause());
+		StartCoroutine("delayedTimeScaler_Pause");
 		pause_dailoug.SetActive(true);
 	}
 
@@ -336,6 +336,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
 			SoundManager_Script._instance.gp_Sound_Resume();
 		}
 		show_all_game_play_buttons();
+		StopCoroutine("delayedTimeScaler_Pause");
         Time.timeScale = 1f;
 		pause_dailoug.SetActive(false);
 	}

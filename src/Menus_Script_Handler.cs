@@ -154,7 +154,7 @@ public class Menus_Script_Handler : MonoBehaviour
         {
             SoundManager_Script._instance.buttonClickSound();
         }
-        Application.OpenURL("http://studio.example/privacy/");
+        Application.OpenURL(currentPrivacyLink);
     }
 
 

@@ -10,6 +10,7 @@ public class RoadDestroyed : MonoBehaviour {
 
 	public GameObject partsParent;
 	public GameObject[] parts;
+	bool isDestroyed;
 
 	void Start () {
 		partsParent = transform.gameObject;
@@ -17,9 +18,9 @@ public class RoadDestroyed : MonoBehaviour {
 
 	void OnTriggerEnter(Collider col)
 	{
-		if (col.CompareTag ("Buffle")) {
-			// Every new entry starts another coroutine, so repeated triggers add fill again for
-			// the same pieces.
+		if (col.CompareTag ("Buffle") && !isDestroyed) {
+			// Only the first entry starts the breaking, so each piece fills the bar once.
+			isDestroyed = true;
 			StartCoroutine (PartsDestroyed());
 		}
 	}

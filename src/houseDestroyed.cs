@@ -6,6 +6,7 @@ public class houseDestroyed : MonoBehaviour {
 	public GameObject[] parts;
 	public GameObject cutScenecamear;
 	public AudioSource destructionSound;
+	bool isDestroyed;
 	
 	void Start()
 	{
@@ -14,7 +15,9 @@ public class houseDestroyed : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider col){
-		if (col.CompareTag ("Player")) {
+		if (col.CompareTag ("Player") && !isDestroyed) {
+			// Set on the first hit, so the wall fills the bar, sounds and cuts once.
+			isDestroyed = true;
 			PartsDestroyed ();
 			destructionSound.Play ();
 

@@ -52,6 +52,11 @@ public class GameplayTests : GameTest
         gsh.resume_game_play();
         Assert.True(Time.timeScale == 1 && !Active("PauseDialog") && Active("PauseButton"));
         Engine.Run(0.5f);
+        gsh.pause_game_play();
+        Engine.Run(0.2f);
+        gsh.resume_game_play();
+        Engine.Run(0.5f);
+        Assert.Equal(1, Time.timeScale);
         gsh.restart_game_play();
         Assert.True(SceneManager.GetActiveScene().buildIndex == 2 && gsh != Gameplay_Script_Handler.gsh && Active("Level3"));
         Gameplay_Script_Handler.gsh.pause_game_play();

@@ -124,7 +124,7 @@ public class MenuTests : GameTest
         menu.visitGooglePlus();
         Play(3).rateUSButton();
         Gameplay_Script_Handler.gsh.DislikeUSButton();
-        string[] urls = { "https://store.example/apps/details?id=game", "https://store.example/apps/dev?id=developer", "http://studio.example/privacy/",
+        string[] urls = { "https://store.example/apps/details?id=game", "https://store.example/apps/dev?id=developer", "https://gss.example/privacy",
             "https://social.example/facebook", "https://social.example/youtube", "https://social.example/twitter", "https://social.example/gplus" };
         foreach (string url in urls) Assert.Contains("OpenURL " + url + "\n", Printed);
         Assert.Equal(2, Printed.Split('\n').Count(l => l == "OpenURL https://store.example/apps/dev?id=developer"));

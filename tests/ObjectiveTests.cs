@@ -109,7 +109,7 @@ public class ObjectiveTests : GameTest
     }
 
     [Fact]
-    public void ASecondHammerHitEndsTheFirstBreakingButNotTheGame()
+    public void ASecondHammerHitWhilePiecesFallAddsNothing()
     {
         Play(5);
         GameManager.gm.Buffle();
@@ -117,8 +117,10 @@ public class ObjectiveTests : GameTest
         Engine.Run(2.5f);
         Trigger("Exit", "L5Road", "Hammer");
         Trigger("Enter", "L5Road", "Hammer");
+        Assert.Equal(0.16, Fill("TaskFiller"), 3);
         Engine.Run(40);
         Assert.True(Active("LevelComplete"));
+        Assert.DoesNotContain("error:", Printed);
     }
 
     [Fact]
@@ -140,6 +142,7 @@ public class ObjectiveTests : GameTest
         Assert.False(Get<Rigidbody>("L5Floor0").isKinematic || Get<Rigidbody>("L5Building").isKinematic);
         Assert.True(Active("L5Dust") && Get<AudioSource>("L5BuildingSound").isPlaying);
         for (int i = 0; i < 10; i++) Trigger("Enter", "L5Wall" + i, "GreyExcavator");
+        Trigger("Enter", "L5Wall0", "GreyExcavator");
         Assert.False(Get<Rigidbody>("L5Wall0Brick0").isKinematic);
         Assert.True(Get<AudioSource>("L5WallSound0").isPlaying && Active("L5WallCamera0"));
         Engine.Run(4.1f);

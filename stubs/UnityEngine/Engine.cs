@@ -25,6 +25,7 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public IEnumerator body;
+            public string name;
             public double until;
             public int afterFrame;
             public bool stopped;
@@ -133,7 +134,7 @@ namespace UnityEngine
             go.active = value;
             for (int i = 0; i < tree.Count; i++)
             {
-                if (was[i] && !tree[i].activeInHierarchy) { StopRoutines(tree[i]); Sleep(tree[i]); }
+                if (was[i] && !tree[i].activeInHierarchy) { StopRoutines(r => r.owner.gameObject == tree[i]); Sleep(tree[i]); }
                 else if (!was[i]) Wake(tree[i]);
             }
         }
@@ -175,16 +176,22 @@ namespace UnityEngine
             foreach (GameObject o in Tree(go))
             {
                 o.destroyed = true;
-                StopRoutines(o);
+                StopRoutines(r => r.owner.gameObject == o);
                 Sleep(o);
                 objects.Remove(o);
             }
             go.transform.SetParent(null);
         }
 
-        static void StopRoutines(GameObject go)
+        static void StopRoutines(Func<Routine, bool> which)
         {
-            routines.Where(r => r.owner.gameObject == go).ToList().ForEach(r => r.Stop());
+            routines.Where(which).ToList().ForEach(r => r.Stop());
+        }
+
+        /// <summary>Stops the owner's coroutines that were started by that method's name.</summary>
+        internal static void StopCoroutine(MonoBehaviour owner, string name)
+        {
+            StopRoutines(r => r.owner == owner && r.name == name);
         }
 
         internal static void KeepOnLoad(Object target)
@@ -194,9 +201,9 @@ namespace UnityEngine
             t.gameObject.keep = true;
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
+        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body, string name = null)
         {
-            Routine r = new Routine { owner = owner, body = body };
+            Routine r = new Routine { owner = owner, body = body, name = name };
             routines.Add(r);
             r.Step();
         }

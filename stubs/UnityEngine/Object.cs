@@ -113,7 +113,8 @@ namespace UnityEngine
         internal bool awoken, started, live;
 
         public void StartCoroutine(IEnumerator routine) { Engine.StartCoroutine(this, routine); }
-        public void StartCoroutine(string methodName) { StartCoroutine((IEnumerator)Engine.Call(this, methodName, null)); }
+        public void StartCoroutine(string methodName) { Engine.StartCoroutine(this, (IEnumerator)Engine.Call(this, methodName, null), methodName); }
+        public void StopCoroutine(string methodName) { Engine.StopCoroutine(this, methodName); }
         public static void print(object message) { Debug.Log(message); }
     }
 
