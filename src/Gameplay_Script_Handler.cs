@@ -162,11 +162,11 @@ public class Gameplay_Script_Handler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// temp indexes secObjective of the current level and must be in range.
+	/// objectiveIndex indexes secObjective of the current level and must be in range.
 	/// </summary>
-	void initializeObjective_Text(int temp)
+	void initializeObjective_Text(int objectiveIndex)
     {
-        objectives.text = totalLevels[selectedLevel_Prefs].GetComponent<LevelViewModel_Handler>().secObjective[temp];
+        objectives.text = totalLevels[selectedLevel_Prefs].GetComponent<LevelViewModel_Handler>().secObjective[objectiveIndex];
 
         objective_dailoug.SetActive(true);
     }
@@ -185,9 +185,9 @@ public class Gameplay_Script_Handler : MonoBehaviour
     }
 
 	// Secondary Objective
-	public void showSecondaryObjectives(int temp)
+	public void showSecondaryObjectives(int objectiveIndex)
     {
-        initializeObjective_Text(temp);
+        initializeObjective_Text(objectiveIndex);
 	}
 
 

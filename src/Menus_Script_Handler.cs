@@ -266,7 +266,7 @@ public class Menus_Script_Handler : MonoBehaviour
     }
 
 
-    public void aboutUsDialoug(bool temp)
+    public void aboutUsDialoug(bool show)
     {
         if (SoundManager_Script._instance != null)
         {
@@ -276,17 +276,17 @@ public class Menus_Script_Handler : MonoBehaviour
     }
 
 
-    public void settingsDialoug(bool temp)
+    public void settingsDialoug(bool show)
     {
         if (SoundManager_Script._instance != null)
         {
             SoundManager_Script._instance.buttonClickSound();
         }
-        if (temp)
+        if (show)
         {
             settings_Dialoug.SetActive(true);
         }
-        else if (!temp)
+        else if (!show)
         {
             settings_Dialoug.SetActive(false);
         }
@@ -357,13 +357,13 @@ public class Menus_Script_Handler : MonoBehaviour
     /// Button 1, 2 or 3 maps to quality index 1, 3 or 5, so the project needs at least 6 quality
     /// levels. Any other value changes nothing.
     /// </summary>
-    public void changeQuality_Settings(int temp)
+    public void changeQuality_Settings(int preset)
     {
         if (SoundManager_Script._instance != null)
         {
             SoundManager_Script._instance.buttonClickSound();
         }
-        if (temp == 1)
+        if (preset == 1)
         {
             QualitySettings.SetQualityLevel(1, false);
             QualitySettings.vSyncCount = 0;
@@ -372,7 +372,7 @@ public class Menus_Script_Handler : MonoBehaviour
             mediumButton.sprite = mediumButton_OFF;
             highButton.sprite = highButton_OFF;
         }
-        else if (temp == 2)
+        else if (preset == 2)
         {
             QualitySettings.SetQualityLevel(3, false);
             QualitySettings.vSyncCount = 0;
@@ -381,7 +381,7 @@ public class Menus_Script_Handler : MonoBehaviour
             mediumButton.sprite = mediumButton_ON;
             highButton.sprite = highButton_OFF;
         }
-        else if (temp == 3)
+        else if (preset == 3)
         {
             QualitySettings.SetQualityLevel(5, false);
             QualitySettings.vSyncCount = 0;

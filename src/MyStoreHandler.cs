@@ -85,9 +85,9 @@ public class MyStoreHandler : MonoBehaviour
         inMyStoreRewardedAds = false;
     }
 
-    public void setTotalCoins(int temp)
+    public void setTotalCoins(int coins)
     {
-        totalCoins = temp;
+        totalCoins = coins;
         PlayerPrefs.SetInt("totalCoins_Earned", totalCoins);
     }
 
@@ -143,9 +143,9 @@ public class MyStoreHandler : MonoBehaviour
     }
 
 
-    public void buyInApp(int temp)
+    public void buyInApp(int skuIndex)
     {
-        handlerIAPItem(GSSInAppPurchases.instance.SKUS[temp].ID);
+        handlerIAPItem(GSSInAppPurchases.instance.SKUS[skuIndex].ID);
     }
 
 

@@ -32,19 +32,19 @@ public class SoundManager_Script : MonoBehaviour {
 	/// Sets the slider too, so a value applied here shows on the slider; a bound change handler
 	/// would also save it back.
 	/// </summary>
-	public void set_AudioListinerVolume(float temp){
-		AudioListener.volume = temp;
-		volumeSilder.value = temp;
+	public void set_AudioListinerVolume(float volume){
+		AudioListener.volume = volume;
+		volumeSilder.value = volume;
 	}
-	public void set_AudioListinerMusic(float temp){
-		transform.GetChild (0).GetComponent<AudioSource> ().volume = temp;
-		musicSilder.value = temp;
+	public void set_AudioListinerMusic(float volume){
+		transform.GetChild (0).GetComponent<AudioSource> ().volume = volume;
+		musicSilder.value = volume;
 	}
 	/// <summary>
 	/// Replacing the clip restarts playback on the music source from the start.
 	/// </summary>
-	public void playMusic_Sound(AudioClip temp){
-		transform.GetChild (0).GetComponent<AudioSource> ().clip = temp;
+	public void playMusic_Sound(AudioClip clip){
+		transform.GetChild (0).GetComponent<AudioSource> ().clip = clip;
 		transform.GetChild (0).GetComponent<AudioSource> ().Play ();
 	}
 	public void gp_Sound_Stop(){
@@ -60,8 +60,8 @@ public class SoundManager_Script : MonoBehaviour {
 		transform.GetChild (2).GetComponent<AudioSource> ().clip = buttonClick;
 		transform.GetChild (2).GetComponent<AudioSource> ().Play ();
 	}
-	public void levelFail_Or_CompleteSound(AudioClip temp){
-		transform.GetChild (3).GetComponent<AudioSource> ().clip = temp;
+	public void levelFail_Or_CompleteSound(AudioClip clip){
+		transform.GetChild (3).GetComponent<AudioSource> ().clip = clip;
 		transform.GetChild (3).GetComponent<AudioSource> ().Play ();
 	}
 	public void Stop_levelFail_Or_CompleteSound(){

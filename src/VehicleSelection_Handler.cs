@@ -106,7 +106,7 @@ public class VehicleSelection_Handler : MonoBehaviour {
 		}
 		insufficientCoins.SetActive(false);
 	}
-	public void SelectionButtonEvent(string temp){
+	public void SelectionButtonEvent(string direction){
 		if (SoundManager_Script._instance != null) {
 			SoundManager_Script._instance.buttonClickSound ();	
 		}
@@ -114,10 +114,10 @@ public class VehicleSelection_Handler : MonoBehaviour {
 		// changes.
 		vehicleRev [shownId].GetComponent<AudioSource> ().enabled = false;
 		// Any other string leaves shownId unchanged and reenables the same sound.
-		if (temp.Equals ("Left")) {
+		if (direction.Equals ("Left")) {
 			shownId--;
 			leftRight_Button_Activity ();
-		} else if (temp.Equals ("Right")) {
+		} else if (direction.Equals ("Right")) {
 			shownId++;
 			leftRight_Button_Activity ();
 		}
