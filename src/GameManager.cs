@@ -40,18 +40,17 @@ public class GameManager : MonoBehaviour
     public void VehicleUpdate()
     {
         currentTransform =
-            vehicles[GameConstant.vehicleNo].gameObject.transform.position;
+            vehicles[GameConstant.vehicleNo].transform.position;
         currentRotation =
-            vehicles[GameConstant.vehicleNo].gameObject.transform.rotation;
+            vehicles[GameConstant.vehicleNo].transform.rotation;
         // Cycles through the three vehicles: 0 -> 1 -> 2 -> 0, e.g. (2 + 1) % 3 = 0.
         vehicleCount = (vehicleCount + 1) % 3;
         VehicleChangeButton();
         // Applied after the switch, so GameConstant.vehicleNo now indexes the incoming vehicle,
         // which takes over the outgoing one's place and heading.
-        vehicles[GameConstant.vehicleNo].gameObject.transform.position =
-              new Vector3(currentTransform.x, currentTransform.y,
-              currentTransform.z);
-        vehicles[GameConstant.vehicleNo].gameObject.transform.rotation =
+        vehicles[GameConstant.vehicleNo].transform.position =
+              currentTransform;
+        vehicles[GameConstant.vehicleNo].transform.rotation =
             Quaternion.Euler(currentRotation.eulerAngles.x,
                              currentRotation.eulerAngles.y,
                              currentRotation.eulerAngles.z);
@@ -98,14 +97,14 @@ public class GameManager : MonoBehaviour
     {
         if (currentController != null)
         {
-            currentController.GetComponent<CarControllerEX>().RaceButton(true);
+            currentController.RaceButton(true);
         }
     }
     public void GasStop()
     {
         if (currentController != null)
         {
-            currentController.GetComponent<CarControllerEX>().RaceButton(false);
+            currentController.RaceButton(false);
         }
     }
 
@@ -114,21 +113,21 @@ public class GameManager : MonoBehaviour
 
         if (currentController != null)
         {
-            currentController.GetComponent<CarControllerEX>().ReverseButton(true);
+            currentController.ReverseButton(true);
         }
     }
     public void ReverseStop()
     {
         if (currentController != null)
         {
-            currentController.GetComponent<CarControllerEX>().ReverseButton(false);
+            currentController.ReverseButton(false);
         }
     }
     public void RighTurn()
     {
         if (currentController != null)
         {
-            currentController.GetComponent<CarControllerEX>().RightButton(true);
+            currentController.RightButton(true);
         }
     }
 
@@ -136,14 +135,14 @@ public class GameManager : MonoBehaviour
     {
         if (currentController != null)
         {
-            currentController.GetComponent<CarControllerEX>().RightButton(false);
+            currentController.RightButton(false);
         }
     }
     public void LeftTurn()
     {
         if (currentController != null)
         {
-            currentController.GetComponent<CarControllerEX>().LeftButton(true);
+            currentController.LeftButton(true);
         }
     }
 
@@ -151,7 +150,7 @@ public class GameManager : MonoBehaviour
     {
         if (currentController != null)
         {
-            currentController.GetComponent<CarControllerEX>().LeftButton(false);
+            currentController.LeftButton(false);
         }
     }
     public void BackArrowLeftMoveActive()
@@ -414,22 +413,22 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void TucksOpenActive()
     {
-        ticks.GetComponent<Ticks>().TuckOpen(true);
+        ticks.TuckOpen(true);
     }
 
     public void TucksOpenStop()
     {
-        ticks.GetComponent<Ticks>().TuckOpen(false);
+        ticks.TuckOpen(false);
     }
 
     public void TucksCloseActive()
     {
-        ticks.GetComponent<Ticks>().TuckClose(true);
+        ticks.TuckClose(true);
     }
 
     public void TucksCloseStop()
     {
-        ticks.GetComponent<Ticks>().TuckClose(false);
+        ticks.TuckClose(false);
     }
 
     /// <summary>

@@ -271,9 +271,9 @@ public class Gameplay_Script_Handler : MonoBehaviour
 	IEnumerator CurrentObjectiveActive()
 	{
 		// Shows the bottom objective panel (parent of bottomText) for 10 seconds of scaled time.
-		bottomText.gameObject.transform.parent.gameObject.SetActive(true);
+		bottomText.transform.parent.gameObject.SetActive(true);
 		yield return new WaitForSeconds(10);
-		bottomText.gameObject.transform.parent.gameObject.SetActive(false);
+		bottomText.transform.parent.gameObject.SetActive(false);
 	}
 
 	// On Pressed Ok When You See Level Objective

@@ -13,11 +13,11 @@ public class GarbageCollecterCounter : MonoBehaviour
     void Start()
     {
 		counter = 0;
-		totalObj.text = " / "+gameObject.transform.childCount.ToString();
-        props = new GameObject[gameObject.transform.childCount];
-		for (int i = 0; i < gameObject.transform.childCount; i++)
+		totalObj.text = " / "+transform.childCount.ToString();
+        props = new GameObject[transform.childCount];
+		for (int i = 0; i < transform.childCount; i++)
 		{
-			props[i] = gameObject.transform.GetChild(i).gameObject;
+			props[i] = transform.GetChild(i).gameObject;
 		}
 	}
 }

@@ -174,7 +174,7 @@ public class LevelViewModel_Handler : MonoBehaviour
         GameConstant.vehicleNo = 0;
         vehicles[GameConstant.vehicleNo].SetActive(true);
         rcccamera.SetActive(true);
-        rcccamera.GetComponent<RCC_Camera>().SetPlayerCar(vehicles[GameConstant.vehicleNo].gameObject);
+        rcccamera.GetComponent<RCC_Camera>().SetPlayerCar(vehicles[GameConstant.vehicleNo]);
         vehicles[GameConstant.vehicleNo].transform.position = spawnPos.position;
         vehicles[GameConstant.vehicleNo].transform.rotation = spawnPos.rotation;
         Gameplay_Script_Handler.gsh.ExControlsActive();
@@ -209,7 +209,7 @@ public class LevelViewModel_Handler : MonoBehaviour
         GameConstant.vehicleNo = 1;
         vehicles[GameConstant.vehicleNo].SetActive(true);
         rcccamera.SetActive(true);
-        rcccamera.GetComponent<RCC_Camera>().SetPlayerCar(vehicles[GameConstant.vehicleNo].gameObject);
+        rcccamera.GetComponent<RCC_Camera>().SetPlayerCar(vehicles[GameConstant.vehicleNo]);
         vehicles[GameConstant.vehicleNo].transform.position = spawnPos.position;
         vehicles[GameConstant.vehicleNo].transform.rotation = spawnPos.rotation;
         Gameplay_Script_Handler.gsh.ExControlsActive();
@@ -220,7 +220,7 @@ public class LevelViewModel_Handler : MonoBehaviour
         GameConstant.vehicleNo = 2;
         vehicles[GameConstant.vehicleNo].SetActive(true);
         rcccamera.SetActive(true);
-        rcccamera.GetComponent<RCC_Camera>().SetPlayerCar(vehicles[GameConstant.vehicleNo].gameObject);
+        rcccamera.GetComponent<RCC_Camera>().SetPlayerCar(vehicles[GameConstant.vehicleNo]);
         vehicles[GameConstant.vehicleNo].transform.position = spawnPos.position;
         vehicles[GameConstant.vehicleNo].transform.rotation = spawnPos.rotation;
 
@@ -232,7 +232,7 @@ public class LevelViewModel_Handler : MonoBehaviour
         GameConstant.vehicleNo = 3;
         vehicles[GameConstant.vehicleNo].SetActive(true);
         rcccamera.SetActive(true);
-        rcccamera.GetComponent<RCC_Camera>().SetPlayerCar(vehicles[GameConstant.vehicleNo].gameObject);
+        rcccamera.GetComponent<RCC_Camera>().SetPlayerCar(vehicles[GameConstant.vehicleNo]);
         vehicles[GameConstant.vehicleNo].transform.position = spawnPos.position;
         vehicles[GameConstant.vehicleNo].transform.rotation = spawnPos.rotation;
 
@@ -244,7 +244,7 @@ public class LevelViewModel_Handler : MonoBehaviour
         GameConstant.vehicleNo = 6;
         vehicles[GameConstant.vehicleNo].SetActive(true);
         rcccamera.SetActive(true);
-        rcccamera.GetComponent<RCC_Camera>().SetPlayerCar(vehicles[GameConstant.vehicleNo].gameObject);
+        rcccamera.GetComponent<RCC_Camera>().SetPlayerCar(vehicles[GameConstant.vehicleNo]);
         vehicles[GameConstant.vehicleNo].transform.position = spawnPos.position;
         vehicles[GameConstant.vehicleNo].transform.rotation = spawnPos.rotation;
 
@@ -263,7 +263,7 @@ public class LevelViewModel_Handler : MonoBehaviour
         vehicles[GameConstant.vehicleNo].transform.rotation = spawnPos.rotation;
 
         rcccamera.SetActive(true);
-        rcccamera.GetComponent<RCC_Camera>().SetPlayerCar(vehicles[GameConstant.vehicleNo].gameObject);
+        rcccamera.GetComponent<RCC_Camera>().SetPlayerCar(vehicles[GameConstant.vehicleNo]);
         Gameplay_Script_Handler.gsh.RccControlsActive();
     }
 

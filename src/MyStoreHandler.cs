@@ -76,8 +76,7 @@ public class MyStoreHandler : MonoBehaviour
 
     public int getTotalCoins()
     {
-        int x = PlayerPrefs.GetInt("totalCoins_Earned");
-		return x;
+        return PlayerPrefs.GetInt("totalCoins_Earned");
     }
 
     public void disableStore()

@@ -13,7 +13,7 @@ public class RoadDestroyed : MonoBehaviour {
 	bool isDestroyed;
 
 	void Start () {
-		partsParent = transform.gameObject;
+		partsParent = gameObject;
 	}
 
 	void OnTriggerEnter(Collider col)

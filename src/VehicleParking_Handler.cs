@@ -11,14 +11,14 @@ public class VehicleParking_Handler : MonoBehaviour {
 
 	void OnTriggerEnter(Collider col){
 		if (col.CompareTag ("Player")) {
-			Gameplay_Script_Handler.gsh.parkingFiller.gameObject.SetActive (true);
+			Gameplay_Script_Handler.gsh.parkingFiller.SetActive (true);
 		}
 	}
 	void OnTriggerExit(Collider col){
 		if (col.CompareTag ("Player")) {
 			// Leaving resets progress, so the stay must be unbroken to fill the bar.
 			Gameplay_Script_Handler.gsh.parkingFiller.GetComponent<Image> ().fillAmount = 0;
-			Gameplay_Script_Handler.gsh.parkingFiller.gameObject.SetActive (false);
+			Gameplay_Script_Handler.gsh.parkingFiller.SetActive (false);
 		}
 	}
 	void OnTriggerStay(Collider col){
@@ -34,7 +34,7 @@ public class VehicleParking_Handler : MonoBehaviour {
 					// from zero.
 					gameObject.SetActive (false);
 					Gameplay_Script_Handler.gsh.parkingFiller.GetComponent<Image> ().fillAmount = 0;
-					Gameplay_Script_Handler.gsh.parkingFiller.gameObject.SetActive (false);
+					Gameplay_Script_Handler.gsh.parkingFiller.SetActive (false);
 				}
 				// Set after reporting so each spot reports its parking once.
 				isParked = true;
