@@ -13,7 +13,7 @@ public class GameManager : MonoBehaviour
     public bool isBuffle;
     public GameObject rccCamera;
 
-    Vector3 currentTransform;
+    Vector3 currentPosition;
     Quaternion currentRotation;
     public static GameManager gm;
 
@@ -32,14 +32,14 @@ public class GameManager : MonoBehaviour
 
         if (currentController != null)
         {
-            currentTransform = currentController.transform.position;
+            currentPosition = currentController.transform.position;
             currentRotation = currentController.transform.rotation;
         }
     }
 
     public void VehicleUpdate()
     {
-        currentTransform =
+        currentPosition =
             vehicles[GameConstant.vehicleNo].transform.position;
         currentRotation =
             vehicles[GameConstant.vehicleNo].transform.rotation;
@@ -49,7 +49,7 @@ public class GameManager : MonoBehaviour
         // Applied after the switch, so GameConstant.vehicleNo now indexes the incoming vehicle,
         // which takes over the outgoing one's place and heading.
         vehicles[GameConstant.vehicleNo].transform.position =
-              currentTransform;
+              currentPosition;
         vehicles[GameConstant.vehicleNo].transform.rotation =
             Quaternion.Euler(currentRotation.eulerAngles.x,
                              currentRotation.eulerAngles.y,

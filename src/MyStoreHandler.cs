@@ -47,13 +47,13 @@ public class MyStoreHandler : MonoBehaviour
 
     void OnEnable()
     {
-        ConsoliAds.onRewardedVideoAdShownEvent += rewardedAdCompleted2;
+        ConsoliAds.onRewardedVideoAdShownEvent += rewardedAdCompleted;
     }
 
 
     void OnDisable()
     {
-        ConsoliAds.onRewardedVideoAdShownEvent -= rewardedAdCompleted2;
+        ConsoliAds.onRewardedVideoAdShownEvent -= rewardedAdCompleted;
     }
 
     void Start()
@@ -133,7 +133,7 @@ public class MyStoreHandler : MonoBehaviour
     /// <summary>
     /// A rewarded video watched from the store pays videoReward coins.
     /// </summary>
-    void rewardedAdCompleted2()
+    void rewardedAdCompleted()
     {
         if (inMyStoreRewardedAds)
         {

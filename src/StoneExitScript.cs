@@ -11,12 +11,12 @@ public class StoneExitScript : MonoBehaviour {
 			// Exact equality holds only after clamping to 1; once full, each further exit starts
 			// the completion again.
 			if (Gameplay_Script_Handler.gsh.TaskFiller.GetComponent<UnityEngine.UI.Image> ().fillAmount == 1f) {
-				StartCoroutine (delay ());
+				StartCoroutine (delayed_levelComplete ());
 			}
 		}
 	}
 
-	IEnumerator delay(){
+	IEnumerator delayed_levelComplete(){
 		Gameplay_Script_Handler.gsh.hide_all_game_play_buttons ();
 		yield return new WaitForSeconds (2f);
 		Gameplay_Script_Handler.gsh.level_complete_dailoug();

@@ -7,7 +7,7 @@ public class UIHnadler: MonoBehaviour {
 	/// <summary>
 	/// Each counter toggles a panel: odd counts open it and even counts close it.
 	/// </summary>
-	int counter = 0, counter_color = 0, counter_bcontrols = 0, counter_fcontrols = 0,touch_Counter = 0 ;
+	int counter_reset = 0, counter_color = 0, counter_bcontrols = 0, counter_fcontrols = 0,touch_Counter = 0 ;
 	public GameObject resetBg,colorslider,backcontrolsslider,frontcontrolsslider,frontslider,pawslider;
 	public GameObject[] dot,dotfront;
 	public Material mat;
@@ -46,10 +46,10 @@ public class UIHnadler: MonoBehaviour {
 		if (SoundManager_Script._instance != null) {
 			SoundManager_Script._instance.buttonClickSound ();	
 		}
-		counter++;
+		counter_reset++;
 		// The panel's state is inferred from the press count, so it must start closed for the
 		// first press to open it.
-		if (counter % 2 == 1) {
+		if (counter_reset % 2 == 1) {
 			resetBg.GetComponent <Animation> ().Play ("ResetBgOpenAnim");
 		}
 		else {
