@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 16 to 19: the excavator's controls, through GameManager as the buttons reach it.</summary>
+/// <summary>The excavator's controls, through GameManager as the buttons reach it.</summary>
 public class ControlTests : GameTest
 {
     [Fact]

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using UnityStandardAssets.Utility;
 using Xunit;
 
-/// <summary>Jobs 11 to 15, 20 and 21: the gameplay scene, its dialogs, levels, tasks and panels.</summary>
+/// <summary>The gameplay scene, its dialogs, levels, tasks and panels.</summary>
 public class GameplayTests : GameTest
 {
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 10 and 33: the splash, the menu, the store and the sound manager.</summary>
+/// <summary>The splash, the menu, the store and the sound manager.</summary>
 public class MenuTests : GameTest
 {
     static Menus_Script_Handler Menu()

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 22 to 32: the objectives placed in the levels, through the trigger messages.</summary>
+/// <summary>The objectives placed in the levels, through the trigger messages.</summary>
 public class ObjectiveTests : GameTest
 {
     [Fact]
