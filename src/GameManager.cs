@@ -48,8 +48,7 @@ public class GameManager : MonoBehaviour
         VehicleChangeButton();
         // Applied after the switch, so GameConstant.vehicleNo now indexes the incoming vehicle,
         // which takes over the outgoing one's place and heading.
-        vehicles[GameConstant.vehicleNo].transform.position =
-              currentPosition;
+        vehicles[GameConstant.vehicleNo].transform.position = currentPosition;
         vehicles[GameConstant.vehicleNo].transform.rotation =
             Quaternion.Euler(currentRotation.eulerAngles.x,
                              currentRotation.eulerAngles.y,
